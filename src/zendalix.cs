@@ -1,0 +1,477 @@
+using System;
+using System.IO;
+using System.Diagnostics;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Resources;
+using System.Globalization;
+using System.ComponentModel;
+using System.CodeDom.Compiler;
+using System.Runtime.CompilerServices;
+using System.Runtime.Versioning;
+using Microsoft.Win32.SafeHandles;
+using Microsoft.Win32;
+
+namespace opens
+{
+    public class MyGlobalVariables //创建全局变量储存
+    {
+        public static string myStringA = "adsanguo.exe";
+        public static string myStringB = "";
+        public static string myStringC = "ddraw.ini";
+        public static string myStringEOK = "";
+    }
+    public class CustomDialog : Form
+    {
+        private Button A1_MuteButton;
+        private Button A2_VolumeButton;
+        private Button A3_VolumeButton;
+        private Button A4_VolumeButton;
+        private Button A5_VolumeButton;
+        private Button A6_MuteButton;
+        private Button A7_VolumeButton;
+        private Button cancelButton;
+
+        public CustomDialog()
+        {
+            this.Text = "选择启动方式";
+            this.Width = 200;
+            this.Height = 450;
+            MaximizeBox = false;
+            this.Resize += new EventHandler(Form1_Resize);
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            TopMost = true;/// 桌面置顶
+            Icon = mivodex.Resource1.a101;
+            A1_MuteButton = new Button();
+            A1_MuteButton.Width = 152;
+            A1_MuteButton.Height = 40;
+            A1_MuteButton.Text = "窗口启动";
+            A1_MuteButton.Location = new System.Drawing.Point(20, 20);
+            A1_MuteButton.Click += new EventHandler(A1_MuteButton_Click);
+            this.Controls.Add(A1_MuteButton);
+
+            A2_VolumeButton = new Button();
+            A2_VolumeButton.Width = 152;
+            A2_VolumeButton.Height = 40;
+            A2_VolumeButton.Text = "全屏启动";
+            A2_VolumeButton.Location = new System.Drawing.Point(20, 65);
+            A2_VolumeButton.Click += new EventHandler(A2_VolumeButton_Click);
+            this.Controls.Add(A2_VolumeButton);
+
+            A6_MuteButton = new Button();
+            A6_MuteButton.Width = 152;
+            A6_MuteButton.Height = 40;
+            A6_MuteButton.Text = "HD窗口启动";
+            A6_MuteButton.Location = new System.Drawing.Point(20, 120);
+            A6_MuteButton.Click += new EventHandler(A6_MuteButton_Click);
+            this.Controls.Add(A6_MuteButton);
+
+            A7_VolumeButton = new Button();
+            A7_VolumeButton.Width = 152;
+            A7_VolumeButton.Height = 40;
+            A7_VolumeButton.Text = "HD全屏启动";
+            A7_VolumeButton.Location = new System.Drawing.Point(20, 165);
+            A7_VolumeButton.Click += new EventHandler(A7_VolumeButton_Click);
+            this.Controls.Add(A7_VolumeButton);
+
+            A3_VolumeButton = new Button();
+            A3_VolumeButton.Width = 75;
+            A3_VolumeButton.Height = 45;
+            A3_VolumeButton.Text = "画面比例\n自动";
+            A3_VolumeButton.Location = new System.Drawing.Point(20, 220);
+            A3_VolumeButton.Click += new EventHandler(A3_VolumeButton_Click);
+            this.Controls.Add(A3_VolumeButton);
+
+            A4_VolumeButton = new Button();
+            A4_VolumeButton.Width = 75;
+            A4_VolumeButton.Height = 45;
+            A4_VolumeButton.Text = "画面比例\n铺满";
+            A4_VolumeButton.Location = new System.Drawing.Point(97, 220);
+            A4_VolumeButton.Click += new EventHandler(A4_VolumeButton_Click);
+            this.Controls.Add(A4_VolumeButton);
+
+            A5_VolumeButton = new Button();
+            A5_VolumeButton.Width = 152;
+            A5_VolumeButton.Height = 45;
+            A5_VolumeButton.Text = "三分天下—北美版\n注册表修复";
+            A5_VolumeButton.Location = new System.Drawing.Point(20, 270);
+            A5_VolumeButton.Click += new EventHandler(A5_VolumeButton_Click);
+            this.Controls.Add(A5_VolumeButton);
+
+            cancelButton = new Button();
+            cancelButton.Width = 152;
+            cancelButton.Height = 30;
+            cancelButton.Text = "关闭";
+            cancelButton.Location = new System.Drawing.Point(20, 320);
+            cancelButton.Click += new EventHandler(CancelButton_Click);
+            this.Controls.Add(cancelButton);
+
+            Label label1 = new Label();
+            label1.Width = 180;
+            label1.Height = 18;
+            label1.Text = "游戏启动器由 telbenex 制作";
+            label1.Location = new System.Drawing.Point(20, 370);
+            this.Controls.Add(label1);
+
+            Label label2 = new Label();
+            label2.Width = 100;
+            label2.Height = 18;
+            label2.Text = "我的B站主页";
+            label2.ForeColor = System.Drawing.Color.Blue;
+            label2.Font = new System.Drawing.Font(label2.Font.Name, label2.Font.Size, System.Drawing.FontStyle.Underline);
+            label2.Cursor = System.Windows.Forms.Cursors.Hand; // 设置手型光标
+            label2.Location = new System.Drawing.Point(80, 390);
+            label2.Click += new EventHandler(label2_Click);
+            this.Controls.Add(label2);
+        }
+        private void label2_Click(object sender, EventArgs e)
+        {
+            HyperlinkHelper.OpenUrl("https://profile.example/space/");
+            System.Environment.Exit(0);
+        }
+        private void A1_MuteButton_Click(object sender, EventArgs e)
+        {
+            MyGlobalVariables.myStringA = "adsanguo.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myStringEOK = "1"; // 把字符串传递给全局变量存储
+            Close();
+        }
+        private void A2_VolumeButton_Click(object sender, EventArgs e)
+        {
+            MyGlobalVariables.myStringA = "adsanguo.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myStringEOK = "2"; // 把字符串传递给全局变量存储
+            Close();
+        }
+        private void A3_VolumeButton_Click(object sender, EventArgs e)
+        {
+            MyGlobalVariables.myStringEOK = "3"; // 把字符串传递给全局变量存储
+            Close();
+        }
+        private void A4_VolumeButton_Click(object sender, EventArgs e)
+        {
+            MyGlobalVariables.myStringEOK = "4"; // 把字符串传递给全局变量存储
+            Close();
+        }
+        private void A5_VolumeButton_Click(object sender, EventArgs e)
+        {
+            MyGlobalVariables.myStringA = "Reg\\reg.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myStringEOK = "5"; // 把字符串传递给全局变量存储
+            Close();
+        }
+        private void A6_MuteButton_Click(object sender, EventArgs e)
+        {
+            MyGlobalVariables.myStringA = "adsanguohd.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myStringEOK = "6"; // 把字符串传递给全局变量存储
+            Close();
+        }
+        private void A7_VolumeButton_Click(object sender, EventArgs e)
+        {
+            MyGlobalVariables.myStringA = "adsanguohd.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myStringEOK = "7"; // 把字符串传递给全局变量存储
+            Close();
+        }
+        private void CancelButton_Click(object sender, EventArgs e)
+        {
+            // 取消按钮的点击事件处理代码
+            System.Environment.Exit(0);
+        }
+        private void Form1_Resize(object sender, EventArgs e)
+        {
+            // 检查窗体的WindowState属性是否为Maximized
+            if (this.WindowState == FormWindowState.Maximized)
+            {
+                // 将窗体的WindowState属性设置为Normal
+                this.WindowState = FormWindowState.Normal;
+            }
+        }
+
+        public class HyperlinkHelper
+        {
+            [DllImport("shell32.dll")]
+            private static extern int ShellExecute(IntPtr hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
+
+            private const int SW_SHOWNORMAL = 1;
+            private const int SW_HIDE = 0;
+
+            public static void OpenUrl(string url)
+            {
+                Process.Start(url);
+            }
+        }
+    }
+    internal class Program //主程序
+    {
+        [DllImport("User32.dll")]
+        private static extern IntPtr GetDC(IntPtr hWnd);
+        [DllImport("User32.dll")]
+        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+        [DllImport("gdi32.dll")]
+        public static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
+        [DllImport("User32.dll")]
+        public static extern int GetSystemMetrics(int hWnd);
+        const int DESKTOPVERTRES = 117;
+        const int DESKTOPHORZRES = 118;
+        [DllImport("user32.dll")]
+        static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
+        const int SM_CXSCREEN = 0;
+        const int SM_CYSCREEN = 1;
+        const int SW_HIDE = 0;
+        public static int PMwidth = 0;
+        public static int PMheight = 0;
+        public static void EditIniFile(string filePath, int lineToEdit, string newContent) //传参为 文件名 行数 修改内容
+        {
+            try
+            {
+                string[] lines = File.ReadAllLines(filePath);
+                lines[lineToEdit - 1] = newContent;
+                File.WriteAllLines(filePath, lines);
+            }
+            catch (FileNotFoundException ex)
+            {
+                MessageBox.Show("\u3000\u3000文件未找到: " + ex.Message, "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                System.Environment.Exit(0);
+            }
+            catch (IndexOutOfRangeException ex)
+            {
+                MessageBox.Show("\u3000\u3000行号越界: " + ex.Message, "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                System.Environment.Exit(0);
+            }
+            catch (IOException ex)
+            {
+                MessageBox.Show("\u3000\u3000I/O错误: " + ex.Message, "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                System.Environment.Exit(0);
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                MessageBox.Show("\u3000\u3000没有足够的权限: " + ex.Message, "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                System.Environment.Exit(0);
+            }
+        }
+
+        static void Main(string[] args)
+        {
+            string currentDirectory = Directory.GetCurrentDirectory(); // 获取当前目录
+            IntPtr desktop = GetDC(IntPtr.Zero); // 获取屏幕信息句柄
+            PMwidth = GetDeviceCaps(desktop, DESKTOPHORZRES); // 获取屏幕横向像素
+            PMheight = GetDeviceCaps(desktop, DESKTOPVERTRES); // 获取屏幕纵向像素
+            ReleaseDC(IntPtr.Zero, desktop); // 释放句柄
+            int d = (int)(PMheight / 3 * 4 * 0.8);
+            int e = (int)(PMheight * 0.8);
+            ProcessStartInfo processStartInfo = new ProcessStartInfo();
+            string appFileName = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myStringA); //被传参判断文件是否存在的文件
+            string appFileNameini = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myStringC); //被传参判断文件是否存在的文件
+            string appFileName1 = Path.Combine(Environment.CurrentDirectory, "DDrawCompat.ini"); //被传参判断文件是否存在的文件
+            string appFileName2 = Path.Combine(Environment.CurrentDirectory, "adsanguohd.exe"); //被传参判断文件是否存在的文件
+            string appFileName3 = Path.Combine(Environment.CurrentDirectory, "Reg\\reg.exe"); //被传参判断文件是否存在的文件
+            if (File.Exists(appFileName2) != false)
+            {
+                if (File.Exists(appFileName3) != false)
+                {
+                    if (File.Exists(appFileName1) != false)
+                    {
+                        if (File.Exists(appFileNameini) != false)
+                        {
+                            if (File.Exists(appFileName) != false)
+                            {
+                                CustomDialog dialog = new CustomDialog(); // 创建对话框实例
+                                DialogResult result = dialog.ShowDialog(); // 显示对话框并获取结果（在此情况下，因为是子窗体，它会一直等待子窗体返回动作）
+                                if (MyGlobalVariables.myStringEOK == "")
+                                {
+                                    System.Environment.Exit(0);
+                                }
+                                if (MyGlobalVariables.myStringEOK == "1") //窗口启动
+                                {
+                                    Program.EditIniFile("ddraw.ini", 9, "width=" + d.ToString());
+                                    Program.EditIniFile("ddraw.ini", 10, "height=" + e.ToString());
+                                    Program.EditIniFile("ddraw.ini", 14, "fullscreen=false");
+                                    Program.EditIniFile("ddraw.ini", 17, "windowed=true");
+                                }
+                                if (MyGlobalVariables.myStringEOK == "2") //全屏启动
+                                {
+                                    Program.EditIniFile("ddraw.ini", 9, "width=" + PMwidth.ToString());
+                                    Program.EditIniFile("ddraw.ini", 10, "height=" + PMheight.ToString());
+                                    Program.EditIniFile("ddraw.ini", 14, "fullscreen=true");
+                                    Program.EditIniFile("ddraw.ini", 17, "windowed=true");
+                                }
+                                if (MyGlobalVariables.myStringEOK == "3") //画面自动调整比例
+                                {
+                                    Program.EditIniFile("DDrawCompat.ini", 13, "DisplayAspectRatio = app");
+                                    Program.EditIniFile("ddraw.ini", 20, "maintas=true");
+                                    MessageBox.Show("\u3000已设置游戏全屏状态下\n\u3000\n\u3000自动调整游戏画面比例\n\u3000\n\u3000保证游戏画面不发生变形\n\u3000\n\u3000布一沃", "完成操作", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    System.Environment.Exit(0);
+                                }
+                                if (MyGlobalVariables.myStringEOK == "4") //画面强制铺满屏幕
+                                {
+                                    Program.EditIniFile("DDrawCompat.ini", 13, "DisplayAspectRatio = display");
+                                    Program.EditIniFile("ddraw.ini", 20, "maintas=false");
+                                    MessageBox.Show("\u3000已设置游戏全屏状态下\n\u3000\n\u3000游戏画面强制铺满整个屏幕\n\u3000\n\u3000强制铺满整个屏幕有可能导致画面变形\n\u3000\n\u3000布一沃", "完成操作", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    System.Environment.Exit(0);
+                                }
+                                if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                {
+                                    MessageBox.Show("\u3000即将开始《三分天下》北美版修复注册表\n\u3000可解决因为注册表原因导致游戏启动异常的问题\n\u3000点击【确认】开始修复注册表\n\u3000\n\u3000如果遇到防火墙或360提示\n\u3000检测到修改注册表的警告请点击允许修改\n\u3000\n\u3000大陆版和北美版注册表信息冲突\n\u3000如果使用北美版的注册表修复\n\u3000之后再运行大陆版将启动异常\n\u3000\n\u3000布一沃", "说明", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                }
+                                if (MyGlobalVariables.myStringEOK == "6") //HD窗口启动
+                                {
+                                    Program.EditIniFile("ddraw.ini", 9, "width=" + PMwidth.ToString());
+                                    Program.EditIniFile("ddraw.ini", 10, "height=" + PMheight.ToString());
+                                    Program.EditIniFile("ddraw.ini", 14, "fullscreen=false");
+                                    Program.EditIniFile("ddraw.ini", 17, "windowed=true");
+                                }
+                                if (MyGlobalVariables.myStringEOK == "7") //HD全屏启动
+                                {
+                                    Program.EditIniFile("ddraw.ini", 9, "width=" + PMwidth.ToString());
+                                    Program.EditIniFile("ddraw.ini", 10, "height=" + PMheight.ToString());
+                                    Program.EditIniFile("ddraw.ini", 14, "fullscreen=true");
+                                    Program.EditIniFile("ddraw.ini", 17, "windowed=true");
+                                }
+                                processStartInfo.FileName = MyGlobalVariables.myStringA;
+                                processStartInfo.UseShellExecute = false;
+                                processStartInfo.CreateNoWindow = true;
+                                if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                {
+                                    processStartInfo.WorkingDirectory = System.Environment.CurrentDirectory + "\\Reg"; // 设置工作目录
+                                }
+                                using (var process = new Process())
+                                {
+                                    process.StartInfo = processStartInfo;
+                                    process.Start();
+                                }
+                                if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                {
+                                    MessageBox.Show("\u3000修复完成\n\u3000\n\u3000请重新启动游戏\n\u3000\n\u3000如果不成功可尝试点开游戏根目录下的Reg\n\u3000根据操作系统是32位还是64位手动点选注册游戏\n\u3000\n\u3000布一沃", "完成操作", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                }
+                            }
+                            else
+                            {
+                                MessageBox.Show("\u3000\u3000无法运行" + Environment.NewLine + Environment.NewLine + "\u3000\u3000无指示主程序", "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            }
+                        }
+                        else
+                        {
+                            MessageBox.Show("\u3000\u3000无法运行" + Environment.NewLine + Environment.NewLine + "\u3000\u3000无指示次程序", "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                    }
+                    else
+                    {
+                        MessageBox.Show("\u3000\u3000无法运行" + Environment.NewLine + Environment.NewLine + "\u3000\u3000无游戏程序", "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                }
+                else
+                {
+                    MessageBox.Show("\u3000\u3000无法运行" + Environment.NewLine + Environment.NewLine + "\u3000\u3000无游戏程序", "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+            else
+            {
+                MessageBox.Show("\u3000\u3000无法运行" + Environment.NewLine + Environment.NewLine + "\u3000\u3000无游戏程序", "出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+    }
+}
+
+namespace mivodex
+{
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+    [DebuggerNonUserCode]
+    internal class Resource1
+    {
+        private static ResourceManager resourceMan;
+        private static CultureInfo resourceCulture;
+
+        internal Resource1()
+        {
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    ResourceManager temp = new ResourceManager("opens.Resource1", typeof(Resource1).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static CultureInfo Culture
+        {
+            get
+            {
+                return resourceCulture;
+            }
+            set
+            {
+                resourceCulture = value;
+            }
+        }
+
+        internal static Icon _7k2
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("_7k2", resourceCulture);
+                return (Icon)obj;
+            }
+        }
+
+        internal static Icon a101
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("a101", resourceCulture);
+                return (Icon)obj;
+            }
+        }
+
+        internal static Icon adss
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("adss", resourceCulture);
+                return (Icon)obj;
+            }
+        }
+
+        internal static Icon icon1
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("icon1", resourceCulture);
+                return (Icon)obj;
+            }
+        }
+
+        internal static Icon M1937
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("M1937", resourceCulture);
+                return (Icon)obj;
+            }
+        }
+
+        internal static Icon tkdz
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("tkdz", resourceCulture);
+                return (Icon)obj;
+            }
+        }
+
+        internal static Icon w184
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("w184", resourceCulture);
+                return (Icon)obj;
+            }
+        }
+    }
+}
