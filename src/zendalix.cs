@@ -337,6 +337,10 @@ namespace opens
                                 {
                                     process.StartInfo = processStartInfo;
                                     process.Start();
+                                    if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                    {
+                                        process.WaitForExit(); // 等待注册表修复结束再提示完成
+                                    }
                                 }
                                 if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
                                 {
