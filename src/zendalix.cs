@@ -25,13 +25,13 @@ namespace opens
     }
     public class CustomDialog : Form
     {
-        private Button A1_MuteButton;
-        private Button A2_VolumeButton;
-        private Button A3_VolumeButton;
-        private Button A4_VolumeButton;
-        private Button A5_VolumeButton;
-        private Button A6_MuteButton;
-        private Button A7_VolumeButton;
+        private Button windowButton;
+        private Button fullScreenButton;
+        private Button aspectAutoButton;
+        private Button aspectFillButton;
+        private Button regRepairButton;
+        private Button hdWindowButton;
+        private Button hdFullScreenButton;
         private Button cancelButton;
 
         public CustomDialog()
@@ -40,65 +40,65 @@ namespace opens
             this.Width = 200;
             this.Height = 450;
             MaximizeBox = false;
-            this.Resize += new EventHandler(Form1_Resize);
+            this.Resize += new EventHandler(CustomDialog_Resize);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             TopMost = true;/// 桌面置顶
             Icon = mivodex.Resource1.a101;
-            A1_MuteButton = new Button();
-            A1_MuteButton.Width = 152;
-            A1_MuteButton.Height = 40;
-            A1_MuteButton.Text = "窗口启动";
-            A1_MuteButton.Location = new System.Drawing.Point(20, 20);
-            A1_MuteButton.Click += new EventHandler(A1_MuteButton_Click);
-            this.Controls.Add(A1_MuteButton);
+            windowButton = new Button();
+            windowButton.Width = 152;
+            windowButton.Height = 40;
+            windowButton.Text = "窗口启动";
+            windowButton.Location = new System.Drawing.Point(20, 20);
+            windowButton.Click += new EventHandler(WindowButton_Click);
+            this.Controls.Add(windowButton);
 
-            A2_VolumeButton = new Button();
-            A2_VolumeButton.Width = 152;
-            A2_VolumeButton.Height = 40;
-            A2_VolumeButton.Text = "全屏启动";
-            A2_VolumeButton.Location = new System.Drawing.Point(20, 65);
-            A2_VolumeButton.Click += new EventHandler(A2_VolumeButton_Click);
-            this.Controls.Add(A2_VolumeButton);
+            fullScreenButton = new Button();
+            fullScreenButton.Width = 152;
+            fullScreenButton.Height = 40;
+            fullScreenButton.Text = "全屏启动";
+            fullScreenButton.Location = new System.Drawing.Point(20, 65);
+            fullScreenButton.Click += new EventHandler(FullScreenButton_Click);
+            this.Controls.Add(fullScreenButton);
 
-            A6_MuteButton = new Button();
-            A6_MuteButton.Width = 152;
-            A6_MuteButton.Height = 40;
-            A6_MuteButton.Text = "HD窗口启动";
-            A6_MuteButton.Location = new System.Drawing.Point(20, 120);
-            A6_MuteButton.Click += new EventHandler(A6_MuteButton_Click);
-            this.Controls.Add(A6_MuteButton);
+            hdWindowButton = new Button();
+            hdWindowButton.Width = 152;
+            hdWindowButton.Height = 40;
+            hdWindowButton.Text = "HD窗口启动";
+            hdWindowButton.Location = new System.Drawing.Point(20, 120);
+            hdWindowButton.Click += new EventHandler(HdWindowButton_Click);
+            this.Controls.Add(hdWindowButton);
 
-            A7_VolumeButton = new Button();
-            A7_VolumeButton.Width = 152;
-            A7_VolumeButton.Height = 40;
-            A7_VolumeButton.Text = "HD全屏启动";
-            A7_VolumeButton.Location = new System.Drawing.Point(20, 165);
-            A7_VolumeButton.Click += new EventHandler(A7_VolumeButton_Click);
-            this.Controls.Add(A7_VolumeButton);
+            hdFullScreenButton = new Button();
+            hdFullScreenButton.Width = 152;
+            hdFullScreenButton.Height = 40;
+            hdFullScreenButton.Text = "HD全屏启动";
+            hdFullScreenButton.Location = new System.Drawing.Point(20, 165);
+            hdFullScreenButton.Click += new EventHandler(HdFullScreenButton_Click);
+            this.Controls.Add(hdFullScreenButton);
 
-            A3_VolumeButton = new Button();
-            A3_VolumeButton.Width = 75;
-            A3_VolumeButton.Height = 45;
-            A3_VolumeButton.Text = "画面比例\n自动";
-            A3_VolumeButton.Location = new System.Drawing.Point(20, 220);
-            A3_VolumeButton.Click += new EventHandler(A3_VolumeButton_Click);
-            this.Controls.Add(A3_VolumeButton);
+            aspectAutoButton = new Button();
+            aspectAutoButton.Width = 75;
+            aspectAutoButton.Height = 45;
+            aspectAutoButton.Text = "画面比例\n自动";
+            aspectAutoButton.Location = new System.Drawing.Point(20, 220);
+            aspectAutoButton.Click += new EventHandler(AspectAutoButton_Click);
+            this.Controls.Add(aspectAutoButton);
 
-            A4_VolumeButton = new Button();
-            A4_VolumeButton.Width = 75;
-            A4_VolumeButton.Height = 45;
-            A4_VolumeButton.Text = "画面比例\n铺满";
-            A4_VolumeButton.Location = new System.Drawing.Point(97, 220);
-            A4_VolumeButton.Click += new EventHandler(A4_VolumeButton_Click);
-            this.Controls.Add(A4_VolumeButton);
+            aspectFillButton = new Button();
+            aspectFillButton.Width = 75;
+            aspectFillButton.Height = 45;
+            aspectFillButton.Text = "画面比例\n铺满";
+            aspectFillButton.Location = new System.Drawing.Point(97, 220);
+            aspectFillButton.Click += new EventHandler(AspectFillButton_Click);
+            this.Controls.Add(aspectFillButton);
 
-            A5_VolumeButton = new Button();
-            A5_VolumeButton.Width = 152;
-            A5_VolumeButton.Height = 45;
-            A5_VolumeButton.Text = "三分天下—北美版\n注册表修复";
-            A5_VolumeButton.Location = new System.Drawing.Point(20, 270);
-            A5_VolumeButton.Click += new EventHandler(A5_VolumeButton_Click);
-            this.Controls.Add(A5_VolumeButton);
+            regRepairButton = new Button();
+            regRepairButton.Width = 152;
+            regRepairButton.Height = 45;
+            regRepairButton.Text = "三分天下—北美版\n注册表修复";
+            regRepairButton.Location = new System.Drawing.Point(20, 270);
+            regRepairButton.Click += new EventHandler(RegRepairButton_Click);
+            this.Controls.Add(regRepairButton);
 
             cancelButton = new Button();
             cancelButton.Width = 152;
@@ -131,41 +131,41 @@ namespace opens
             HyperlinkHelper.OpenUrl("https://profile.example/space/");
             System.Environment.Exit(0);
         }
-        private void A1_MuteButton_Click(object sender, EventArgs e)
+        private void WindowButton_Click(object sender, EventArgs e)
         {
             MyGlobalVariables.myStringA = "adsanguo.exe"; // 把字符串传递给全局变量存储
             MyGlobalVariables.myStringEOK = "1"; // 把字符串传递给全局变量存储
             Close();
         }
-        private void A2_VolumeButton_Click(object sender, EventArgs e)
+        private void FullScreenButton_Click(object sender, EventArgs e)
         {
             MyGlobalVariables.myStringA = "adsanguo.exe"; // 把字符串传递给全局变量存储
             MyGlobalVariables.myStringEOK = "2"; // 把字符串传递给全局变量存储
             Close();
         }
-        private void A3_VolumeButton_Click(object sender, EventArgs e)
+        private void AspectAutoButton_Click(object sender, EventArgs e)
         {
             MyGlobalVariables.myStringEOK = "3"; // 把字符串传递给全局变量存储
             Close();
         }
-        private void A4_VolumeButton_Click(object sender, EventArgs e)
+        private void AspectFillButton_Click(object sender, EventArgs e)
         {
             MyGlobalVariables.myStringEOK = "4"; // 把字符串传递给全局变量存储
             Close();
         }
-        private void A5_VolumeButton_Click(object sender, EventArgs e)
+        private void RegRepairButton_Click(object sender, EventArgs e)
         {
             MyGlobalVariables.myStringA = "Reg\\reg.exe"; // 把字符串传递给全局变量存储
             MyGlobalVariables.myStringEOK = "5"; // 把字符串传递给全局变量存储
             Close();
         }
-        private void A6_MuteButton_Click(object sender, EventArgs e)
+        private void HdWindowButton_Click(object sender, EventArgs e)
         {
             MyGlobalVariables.myStringA = "adsanguohd.exe"; // 把字符串传递给全局变量存储
             MyGlobalVariables.myStringEOK = "6"; // 把字符串传递给全局变量存储
             Close();
         }
-        private void A7_VolumeButton_Click(object sender, EventArgs e)
+        private void HdFullScreenButton_Click(object sender, EventArgs e)
         {
             MyGlobalVariables.myStringA = "adsanguohd.exe"; // 把字符串传递给全局变量存储
             MyGlobalVariables.myStringEOK = "7"; // 把字符串传递给全局变量存储
@@ -176,7 +176,7 @@ namespace opens
             // 取消按钮的点击事件处理代码
             System.Environment.Exit(0);
         }
-        private void Form1_Resize(object sender, EventArgs e)
+        private void CustomDialog_Resize(object sender, EventArgs e)
         {
             // 检查窗体的WindowState属性是否为Maximized
             if (this.WindowState == FormWindowState.Maximized)
