@@ -18,10 +18,10 @@ namespace opens
 {
     public class MyGlobalVariables //创建全局变量储存
     {
-        public static string myStringA = "adsanguo.exe";
+        public static string myAppFile = "adsanguo.exe";
         public static string myStringB = "";
-        public static string myStringC = "ddraw.ini";
-        public static string myStringEOK = "";
+        public static string myIniFile = "ddraw.ini";
+        public static string myChoice = "";
     }
     public class CustomDialog : Form
     {
@@ -133,42 +133,42 @@ namespace opens
         }
         private void WindowButton_Click(object sender, EventArgs e)
         {
-            MyGlobalVariables.myStringA = "adsanguo.exe"; // 把字符串传递给全局变量存储
-            MyGlobalVariables.myStringEOK = "1"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myAppFile = "adsanguo.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myChoice = "1"; // 把字符串传递给全局变量存储
             Close();
         }
         private void FullScreenButton_Click(object sender, EventArgs e)
         {
-            MyGlobalVariables.myStringA = "adsanguo.exe"; // 把字符串传递给全局变量存储
-            MyGlobalVariables.myStringEOK = "2"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myAppFile = "adsanguo.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myChoice = "2"; // 把字符串传递给全局变量存储
             Close();
         }
         private void AspectAutoButton_Click(object sender, EventArgs e)
         {
-            MyGlobalVariables.myStringEOK = "3"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myChoice = "3"; // 把字符串传递给全局变量存储
             Close();
         }
         private void AspectFillButton_Click(object sender, EventArgs e)
         {
-            MyGlobalVariables.myStringEOK = "4"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myChoice = "4"; // 把字符串传递给全局变量存储
             Close();
         }
         private void RegRepairButton_Click(object sender, EventArgs e)
         {
-            MyGlobalVariables.myStringA = "Reg\\reg.exe"; // 把字符串传递给全局变量存储
-            MyGlobalVariables.myStringEOK = "5"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myAppFile = "Reg\\reg.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myChoice = "5"; // 把字符串传递给全局变量存储
             Close();
         }
         private void HdWindowButton_Click(object sender, EventArgs e)
         {
-            MyGlobalVariables.myStringA = "adsanguohd.exe"; // 把字符串传递给全局变量存储
-            MyGlobalVariables.myStringEOK = "6"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myAppFile = "adsanguohd.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myChoice = "6"; // 把字符串传递给全局变量存储
             Close();
         }
         private void HdFullScreenButton_Click(object sender, EventArgs e)
         {
-            MyGlobalVariables.myStringA = "adsanguohd.exe"; // 把字符串传递给全局变量存储
-            MyGlobalVariables.myStringEOK = "7"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myAppFile = "adsanguohd.exe"; // 把字符串传递给全局变量存储
+            MyGlobalVariables.myChoice = "7"; // 把字符串传递给全局变量存储
             Close();
         }
         private void CancelButton_Click(object sender, EventArgs e)
@@ -259,8 +259,8 @@ namespace opens
             int d = (int)(PMheight / 3 * 4 * 0.8);
             int e = (int)(PMheight * 0.8);
             ProcessStartInfo processStartInfo = new ProcessStartInfo();
-            string appFileName = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myStringA); //被传参判断文件是否存在的文件
-            string appFileNameini = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myStringC); //被传参判断文件是否存在的文件
+            string appFileName = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myAppFile); //被传参判断文件是否存在的文件
+            string appFileNameini = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myIniFile); //被传参判断文件是否存在的文件
             string appFileName1 = Path.Combine(Environment.CurrentDirectory, "DDrawCompat.ini"); //被传参判断文件是否存在的文件
             string appFileName2 = Path.Combine(Environment.CurrentDirectory, "adsanguohd.exe"); //被传参判断文件是否存在的文件
             string appFileName3 = Path.Combine(Environment.CurrentDirectory, "Reg\\reg.exe"); //被传参判断文件是否存在的文件
@@ -276,60 +276,60 @@ namespace opens
                             {
                                 CustomDialog dialog = new CustomDialog(); // 创建对话框实例
                                 DialogResult result = dialog.ShowDialog(); // 显示对话框并获取结果（在此情况下，因为是子窗体，它会一直等待子窗体返回动作）
-                                if (MyGlobalVariables.myStringEOK == "")
+                                if (MyGlobalVariables.myChoice == "")
                                 {
                                     System.Environment.Exit(0);
                                 }
-                                if (MyGlobalVariables.myStringEOK == "1") //窗口启动
+                                if (MyGlobalVariables.myChoice == "1") //窗口启动
                                 {
                                     Program.EditIniFile("ddraw.ini", 9, "width=" + d.ToString());
                                     Program.EditIniFile("ddraw.ini", 10, "height=" + e.ToString());
                                     Program.EditIniFile("ddraw.ini", 14, "fullscreen=false");
                                     Program.EditIniFile("ddraw.ini", 17, "windowed=true");
                                 }
-                                if (MyGlobalVariables.myStringEOK == "2") //全屏启动
+                                if (MyGlobalVariables.myChoice == "2") //全屏启动
                                 {
                                     Program.EditIniFile("ddraw.ini", 9, "width=" + PMwidth.ToString());
                                     Program.EditIniFile("ddraw.ini", 10, "height=" + PMheight.ToString());
                                     Program.EditIniFile("ddraw.ini", 14, "fullscreen=true");
                                     Program.EditIniFile("ddraw.ini", 17, "windowed=true");
                                 }
-                                if (MyGlobalVariables.myStringEOK == "3") //画面自动调整比例
+                                if (MyGlobalVariables.myChoice == "3") //画面自动调整比例
                                 {
                                     Program.EditIniFile("DDrawCompat.ini", 13, "DisplayAspectRatio = app");
                                     Program.EditIniFile("ddraw.ini", 20, "maintas=true");
                                     MessageBox.Show("\u3000已设置游戏全屏状态下\n\u3000\n\u3000自动调整游戏画面比例\n\u3000\n\u3000保证游戏画面不发生变形\n\u3000\n\u3000布一沃", "完成操作", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     System.Environment.Exit(0);
                                 }
-                                if (MyGlobalVariables.myStringEOK == "4") //画面强制铺满屏幕
+                                if (MyGlobalVariables.myChoice == "4") //画面强制铺满屏幕
                                 {
                                     Program.EditIniFile("DDrawCompat.ini", 13, "DisplayAspectRatio = display");
                                     Program.EditIniFile("ddraw.ini", 20, "maintas=false");
                                     MessageBox.Show("\u3000已设置游戏全屏状态下\n\u3000\n\u3000游戏画面强制铺满整个屏幕\n\u3000\n\u3000强制铺满整个屏幕有可能导致画面变形\n\u3000\n\u3000布一沃", "完成操作", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     System.Environment.Exit(0);
                                 }
-                                if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                if (MyGlobalVariables.myChoice == "5") //三分天下 北美版 修复注册表
                                 {
                                     MessageBox.Show("\u3000即将开始《三分天下》北美版修复注册表\n\u3000可解决因为注册表原因导致游戏启动异常的问题\n\u3000点击【确认】开始修复注册表\n\u3000\n\u3000如果遇到防火墙或360提示\n\u3000检测到修改注册表的警告请点击允许修改\n\u3000\n\u3000大陆版和北美版注册表信息冲突\n\u3000如果使用北美版的注册表修复\n\u3000之后再运行大陆版将启动异常\n\u3000\n\u3000布一沃", "说明", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
-                                if (MyGlobalVariables.myStringEOK == "6") //HD窗口启动
+                                if (MyGlobalVariables.myChoice == "6") //HD窗口启动
                                 {
                                     Program.EditIniFile("ddraw.ini", 9, "width=" + PMwidth.ToString());
                                     Program.EditIniFile("ddraw.ini", 10, "height=" + PMheight.ToString());
                                     Program.EditIniFile("ddraw.ini", 14, "fullscreen=false");
                                     Program.EditIniFile("ddraw.ini", 17, "windowed=true");
                                 }
-                                if (MyGlobalVariables.myStringEOK == "7") //HD全屏启动
+                                if (MyGlobalVariables.myChoice == "7") //HD全屏启动
                                 {
                                     Program.EditIniFile("ddraw.ini", 9, "width=" + PMwidth.ToString());
                                     Program.EditIniFile("ddraw.ini", 10, "height=" + PMheight.ToString());
                                     Program.EditIniFile("ddraw.ini", 14, "fullscreen=true");
                                     Program.EditIniFile("ddraw.ini", 17, "windowed=true");
                                 }
-                                processStartInfo.FileName = MyGlobalVariables.myStringA;
+                                processStartInfo.FileName = MyGlobalVariables.myAppFile;
                                 processStartInfo.UseShellExecute = false;
                                 processStartInfo.CreateNoWindow = true;
-                                if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                if (MyGlobalVariables.myChoice == "5") //三分天下 北美版 修复注册表
                                 {
                                     processStartInfo.WorkingDirectory = System.Environment.CurrentDirectory + "\\Reg"; // 设置工作目录
                                 }
@@ -337,12 +337,12 @@ namespace opens
                                 {
                                     process.StartInfo = processStartInfo;
                                     process.Start();
-                                    if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                    if (MyGlobalVariables.myChoice == "5") //三分天下 北美版 修复注册表
                                     {
                                         process.WaitForExit(); // 等待注册表修复结束再提示完成
                                     }
                                 }
-                                if (MyGlobalVariables.myStringEOK == "5") //三分天下 北美版 修复注册表
+                                if (MyGlobalVariables.myChoice == "5") //三分天下 北美版 修复注册表
                                 {
                                     MessageBox.Show("\u3000修复完成\n\u3000\n\u3000请重新启动游戏\n\u3000\n\u3000如果不成功可尝试点开游戏根目录下的Reg\n\u3000根据操作系统是32位还是64位手动点选注册游戏\n\u3000\n\u3000布一沃", "完成操作", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
