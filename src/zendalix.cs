@@ -209,7 +209,7 @@ namespace opens
         [DllImport("gdi32.dll")]
         public static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
         [DllImport("User32.dll")]
-        public static extern int GetSystemMetrics(int hWnd);
+        public static extern int GetSystemMetrics(int nIndex);
         const int DESKTOPVERTRES = 117;
         const int DESKTOPHORZRES = 118;
         [DllImport("user32.dll")]
@@ -256,19 +256,19 @@ namespace opens
             PMwidth = GetDeviceCaps(desktop, DESKTOPHORZRES); // 获取屏幕横向像素
             PMheight = GetDeviceCaps(desktop, DESKTOPVERTRES); // 获取屏幕纵向像素
             ReleaseDC(IntPtr.Zero, desktop); // 释放句柄
-            int d = (int)(PMheight / 3 * 4 * 0.8);
-            int e = (int)(PMheight * 0.8);
+            int windowWidth = (int)(PMheight / 3 * 4 * 0.8);
+            int windowHeight = (int)(PMheight * 0.8);
             ProcessStartInfo processStartInfo = new ProcessStartInfo();
             string appFileName = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myAppFile); //被传参判断文件是否存在的文件
             string appFileNameini = Path.Combine(Environment.CurrentDirectory, MyGlobalVariables.myIniFile); //被传参判断文件是否存在的文件
-            string appFileName1 = Path.Combine(Environment.CurrentDirectory, "DDrawCompat.ini"); //被传参判断文件是否存在的文件
-            string appFileName2 = Path.Combine(Environment.CurrentDirectory, "adsanguohd.exe"); //被传参判断文件是否存在的文件
-            string appFileName3 = Path.Combine(Environment.CurrentDirectory, "Reg\\reg.exe"); //被传参判断文件是否存在的文件
-            if (File.Exists(appFileName2) != false)
+            string appFileNameCompat = Path.Combine(Environment.CurrentDirectory, "DDrawCompat.ini"); //被传参判断文件是否存在的文件
+            string appFileNameHd = Path.Combine(Environment.CurrentDirectory, "adsanguohd.exe"); //被传参判断文件是否存在的文件
+            string appFileNameReg = Path.Combine(Environment.CurrentDirectory, "Reg\\reg.exe"); //被传参判断文件是否存在的文件
+            if (File.Exists(appFileNameHd) != false)
             {
-                if (File.Exists(appFileName3) != false)
+                if (File.Exists(appFileNameReg) != false)
                 {
-                    if (File.Exists(appFileName1) != false)
+                    if (File.Exists(appFileNameCompat) != false)
                     {
                         if (File.Exists(appFileNameini) != false)
                         {
@@ -282,8 +282,8 @@ namespace opens
                                 }
                                 if (MyGlobalVariables.myChoice == "1") //窗口启动
                                 {
-                                    Program.EditIniFile("ddraw.ini", 9, "width=" + d.ToString());
-                                    Program.EditIniFile("ddraw.ini", 10, "height=" + e.ToString());
+                                    Program.EditIniFile("ddraw.ini", 9, "width=" + windowWidth.ToString());
+                                    Program.EditIniFile("ddraw.ini", 10, "height=" + windowHeight.ToString());
                                     Program.EditIniFile("ddraw.ini", 14, "fullscreen=false");
                                     Program.EditIniFile("ddraw.ini", 17, "windowed=true");
                                 }
