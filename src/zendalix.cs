@@ -251,7 +251,6 @@ namespace opens
 
         static void Main(string[] args)
         {
-            string currentDirectory = Directory.GetCurrentDirectory(); // 获取当前目录
             IntPtr desktop = GetDC(IntPtr.Zero); // 获取屏幕信息句柄
             PMwidth = GetDeviceCaps(desktop, DESKTOPHORZRES); // 获取屏幕横向像素
             PMheight = GetDeviceCaps(desktop, DESKTOPVERTRES); // 获取屏幕纵向像素
@@ -264,18 +263,18 @@ namespace opens
             string appFileNameCompat = Path.Combine(Environment.CurrentDirectory, "DDrawCompat.ini"); //被传参判断文件是否存在的文件
             string appFileNameHd = Path.Combine(Environment.CurrentDirectory, "adsanguohd.exe"); //被传参判断文件是否存在的文件
             string appFileNameReg = Path.Combine(Environment.CurrentDirectory, "Reg\\reg.exe"); //被传参判断文件是否存在的文件
-            if (File.Exists(appFileNameHd) != false)
+            if (File.Exists(appFileNameHd))
             {
-                if (File.Exists(appFileNameReg) != false)
+                if (File.Exists(appFileNameReg))
                 {
-                    if (File.Exists(appFileNameCompat) != false)
+                    if (File.Exists(appFileNameCompat))
                     {
-                        if (File.Exists(appFileNameini) != false)
+                        if (File.Exists(appFileNameini))
                         {
-                            if (File.Exists(appFileName) != false)
+                            if (File.Exists(appFileName))
                             {
                                 CustomDialog dialog = new CustomDialog(); // 创建对话框实例
-                                DialogResult result = dialog.ShowDialog(); // 显示对话框并获取结果（在此情况下，因为是子窗体，它会一直等待子窗体返回动作）
+                                dialog.ShowDialog(); // 显示对话框（在此情况下，因为是子窗体，它会一直等待子窗体返回动作）
                                 if (MyGlobalVariables.myChoice == "")
                                 {
                                     System.Environment.Exit(0);
